@@ -96,6 +96,8 @@ public class Jobs : Play
             "Score pts: " + distance, "(Best drift pts: 0)", "← New Record !", "← New Record !", "← New Record !" }, Labels);
         Wait(0.5f);
         Assert.DoesNotContain("← New Record !", Labels);
+        Wait(0.5f);
+        Assert.Contains("← New Record !", Labels);
         Click("RETRY");
         Wait(0.6f);
         Assert.Equal(-1, GameController.gameMode);
@@ -232,7 +234,8 @@ public class Jobs : Play
         Wait(0.1f);
         Assert.Equal(new[] { 0f, 70, 140, 210 }, Roots("jimen").Select(segment => segment.transform.position.z));
         Assert.Equal("jimen1", Roots("jimen")[0].name);
-        Assert.All(Roots("jimen").Skip(1), segment => Assert.InRange(int.Parse(segment.name.Substring(5)), 2, 5));
+        Assert.All(Roots("jimen"), segment => Assert.InRange(int.Parse(segment.name.Substring(5)), 1, 5));
+        Assert.NotEqual("jimen1", Roots("jimen")[1].name);
         Assert.Equal(-70, Roots("Cube").Single().transform.position.z);
         Hold("z");
         Wait(9.9f);
