@@ -90,7 +90,7 @@ public static class Program
     {
         string line = $"{indent}{transform.name} at {transform.position} turned {transform.rotation.eulerAngles}";
         Renderer renderer = transform.renderer;
-        if (renderer != null) line += $", renderer {(renderer.enabled ? "on" : "off")} {renderer.material?.name}";
+        if (renderer != null) line += $", renderer {(renderer.enabled ? "on" : "off")}" + (renderer.material != null ? " " + renderer.material.name : "");
         AudioSource audio = transform.audio;
         if (audio != null) line += FormattableString.Invariant($", audio {(audio.isPlaying ? "playing" : "stopped")} volume {audio.volume:0.##} pitch {audio.pitch:0.##}");
         Console.WriteLine(line);

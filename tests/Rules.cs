@@ -68,18 +68,15 @@ public class Rules : Play
     [Fact]
     public void Buying_takes_exactly_the_cost()
     {
-        Save("TotalPts", 99999);
-        Open("Garage");
-        Click("BUY");
-        Assert.Contains("Not enough Coin", Labels);
-        Assert.Equal(0, Saved("CarLv"));
-        Assert.Equal(99999, Saved("TotalPts"));
-        Save("TotalPts", 100000);
-        Open("Garage");
-        Click("BUY");
-        Assert.DoesNotContain("Not enough Coin", Labels);
-        Assert.Equal(1, Saved("CarLv"));
-        Assert.Equal(0, Saved("TotalPts"));
+        foreach (var (coins, level, left) in new[] { (99999, 0, 99999), (100000, 1, 0) })
+        {
+            Save("TotalPts", coins);
+            Open("Garage");
+            Click("BUY");
+            Assert.Equal(level == 0, Labels.Contains("Not enough Coin"));
+            Assert.Equal(level, Saved("CarLv"));
+            Assert.Equal(left, Saved("TotalPts"));
+        }
     }
 
     [Fact]
