@@ -27,7 +27,7 @@ public static class Program
             switch (words[0])
             {
                 case "wait": Wait(Number(words[1])); break;
-                case "hold": Input.keys.Clear(); Input.keys.UnionWith(words.Skip(1)); break;
+                case "hold": Hold(words.Skip(1).ToArray()); break;
                 case "touch":
                     if (words.Length == 1) Input.touches.Clear();
                     else Input.touches.Add(new Touch { position = new Vector2(Number(words[1]), Number(words[2])) });
@@ -57,6 +57,13 @@ public static class Program
     public static void Wait(float seconds)
     {
         for (int frames = (int)Math.Round(seconds / Step); frames > 0 && !Application.quitting; frames--) Application.Frame(Step);
+    }
+
+    /// <summary>Holds these keys, and only these, from now on.</summary>
+    public static void Hold(params string[] keys)
+    {
+        Input.keys.Clear();
+        Input.keys.UnionWith(keys);
     }
 
     /// <summary>Clicks a point, from the top-left corner, and runs one frame.</summary>

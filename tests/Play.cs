@@ -37,11 +37,7 @@ public abstract class Play : IDisposable
     protected static void Wait(float seconds) => Program.Wait(seconds);
     protected static void Click(string text) => Assert.True(Program.Click(text), "no button " + text);
 
-    protected static void Hold(params string[] keys)
-    {
-        Input.keys.Clear();
-        Input.keys.UnionWith(keys);
-    }
+    protected static void Hold(params string[] keys) => Program.Hold(keys);
 
     protected static void WaitFor(Func<bool> condition)
     {
