@@ -38,7 +38,8 @@ namespace UnityEngine
         {
             Time.deltaTime = step * Time.timeScale;
             Time.time += Time.deltaTime;
-            var scripts = GameObject.All().SelectMany(obj => obj.components).OfType<MonoBehaviour>().ToList();
+            var objects = GameObject.All().ToList();
+            var scripts = objects.SelectMany(obj => obj.components).OfType<MonoBehaviour>().ToList();
             foreach (var script in scripts.Where(script => !script.started))
             {
                 script.started = true;
@@ -47,7 +48,7 @@ namespace UnityEngine
             if (Time.timeScale > 0)
             {
                 foreach (var script in scripts) Call(script, "FixedUpdate");
-                Collide();
+                Collide(objects);
             }
             foreach (var script in scripts) Call(script, "Update");
             foreach (var script in scripts)
@@ -76,9 +77,9 @@ namespace UnityEngine
         /// Box colliders that overlap, one of them with a Rigidbody, send OnCollisionEnter, then
         /// OnCollisionStay each frame, and OnCollisionExit once apart, to the scripts of both.
         /// </summary>
-        static void Collide()
+        static void Collide(List<GameObject> objects)
         {
-            var boxes = GameObject.All().Where(obj => obj.GetComponent<BoxCollider>() != null).ToList();
+            var boxes = objects.Where(obj => obj.GetComponent<BoxCollider>() != null).ToList();
             var touching = new HashSet<(GameObject, GameObject)>();
             for (int i = 0; i < boxes.Count; i++)
                 for (int j = i + 1; j < boxes.Count; j++)
