@@ -26,6 +26,8 @@ public class mainCar : MonoBehaviour {
 		sw=Screen.width;
 		sh=Screen.height;
 
+		speed=10;
+
 		kisekiOn=0;
 
 		crashOn=0;

@@ -136,6 +136,8 @@ public class Jobs : Play
         Wait(0.1f);
         Vector3 moved = Find("mainCar").position - before, ahead = Find("mainCar").forward;
         Assert.True(moved.x * ahead.z - moved.z * ahead.x > 0.5f, "the car slides out of the left turn");
+        Open("Main");
+        Assert.Equal(10, mainCar.speed);
     }
 
     [Fact]

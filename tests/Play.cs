@@ -25,7 +25,6 @@ public abstract class Play : IDisposable
         SystemInfo.operatingSystem = desktop;
         Application.quitting = false;
         GarageController.buyON = 0;
-        mainCar.speed = 10;
     }
 
     public void Dispose() => File.Delete(PlayerPrefs.path);
