@@ -132,15 +132,15 @@ private GameObject SEgetptsOj;
             else if(6000 <= myKyori && myKyori < 6500) poliSp = 46; else if(6500 <= myKyori && myKyori < 7000) poliSp = 47;
             else if(7000 <= myKyori && myKyori < 7500) poliSp = 48; else if(7500 <= myKyori) poliSp = 49;
 
-            float mainCarSp = mainCar.speedUP;
+            float speedUP = mainCar.speedUP;
             // This overrides the ladder once distance reaches 2500 + 500 × speedUP. For example,
             // with speedUP 0 at 7600 the speed becomes 38.5 instead of 49.
-            if(mainCarSp == 0 && 2500 <= myKyori) poliSp = 38.5f; else if(mainCarSp == 1 && 3000 <= myKyori) poliSp = 39.5f;
-            else if(mainCarSp == 2 && 3500 <= myKyori) poliSp = 40.4f; else if(mainCarSp == 3 && 4000 <= myKyori) poliSp = 41.4f;
-            else if(mainCarSp == 4 && 4500 <= myKyori) poliSp = 42.4f; else if(mainCarSp == 5 && 5000 <= myKyori) poliSp = 43.3f;
-            else if(mainCarSp == 6 && 5500 <= myKyori) poliSp = 44.3f; else if(mainCarSp == 7 && 6000 <= myKyori) poliSp = 45.2f;
-            else if(mainCarSp == 8 && 6500 <= myKyori) poliSp = 46.2f; else if(mainCarSp == 9 && 7000 <= myKyori) poliSp = 47.2f;
-            else if(mainCarSp == 10 && 7500 <= myKyori) poliSp = 48.1f;
+            if(speedUP == 0 && 2500 <= myKyori) poliSp = 38.5f; else if(speedUP == 1 && 3000 <= myKyori) poliSp = 39.5f;
+            else if(speedUP == 2 && 3500 <= myKyori) poliSp = 40.4f; else if(speedUP == 3 && 4000 <= myKyori) poliSp = 41.4f;
+            else if(speedUP == 4 && 4500 <= myKyori) poliSp = 42.4f; else if(speedUP == 5 && 5000 <= myKyori) poliSp = 43.3f;
+            else if(speedUP == 6 && 5500 <= myKyori) poliSp = 44.3f; else if(speedUP == 7 && 6000 <= myKyori) poliSp = 45.2f;
+            else if(speedUP == 8 && 6500 <= myKyori) poliSp = 46.2f; else if(speedUP == 9 && 7000 <= myKyori) poliSp = 47.2f;
+            else if(speedUP == 10 && 7500 <= myKyori) poliSp = 48.1f;
 
             // At speed 34 the police gain 13.6 distance units per second.
             poliKyori += (poliSp / 2.5f) * Time.deltaTime;
@@ -153,8 +153,7 @@ private GameObject SEgetptsOj;
                 // A drift scores only if it lasted at least 1 s, at 100 pts per second: 1.75 s
                 // gives 175. Shorter drifts are discarded when timer2 is reset.
                 if(timer2 >= 1) {
-                    float drifttimer = 100 * timer2;
-                    driftPts = (int)drifttimer;
+                    driftPts = (int)(100 * timer2);
 
                     driftPtsHyouji = 1;     //NiceDrift表示用
 
@@ -188,17 +187,13 @@ private GameObject SEgetptsOj;
         // 8 to each side. The front and rear cars are turned 90°.
         if(gameMode == 2 && poliCarON == 0) { GameObject mainCarOj = GameObject.Find("mainCar");
             Vector3 Carke = mainCarOj.transform.forward;
-	        GameObject newPoliCarOj;
-	        newPoliCarOj = (GameObject)Instantiate(poliCarOj, (mainCarOj.transform.position + Carke * (float)(7)), mainCarOj.transform.rotation);
-	        newPoliCarOj.transform.Rotate((float)(0), (float)(90), (float)(0));
-	        GameObject newPoliCarOj2;
-	        newPoliCarOj2 = (GameObject)Instantiate(poliCarOj, (mainCarOj.transform.position - Carke * (float)(6)), mainCarOj.transform.rotation);
-	        newPoliCarOj2.transform.Rotate((float)(0), (float)(90), (float)(0));
+	        GameObject newPoliCarOj = (GameObject)Instantiate(poliCarOj, mainCarOj.transform.position + Carke * 7, mainCarOj.transform.rotation);
+	        newPoliCarOj.transform.Rotate(0, 90, 0);
+	        GameObject newPoliCarOj2 = (GameObject)Instantiate(poliCarOj, mainCarOj.transform.position - Carke * 6, mainCarOj.transform.rotation);
+	        newPoliCarOj2.transform.Rotate(0, 90, 0);
             Vector3 CarYoko = mainCarOj.transform.right;
-	        GameObject newPoliCarOj3;
-	        newPoliCarOj3 = (GameObject)Instantiate(poliCarOj, (mainCarOj.transform.position + CarYoko * (float)(8)), mainCarOj.transform.rotation);
-	        GameObject newPoliCarOj4;
-	        newPoliCarOj4 = (GameObject)Instantiate(poliCarOj, (mainCarOj.transform.position - CarYoko * (float)(8)), mainCarOj.transform.rotation);
+	        Instantiate(poliCarOj, mainCarOj.transform.position + CarYoko * 8, mainCarOj.transform.rotation);
+	        Instantiate(poliCarOj, mainCarOj.transform.position - CarYoko * 8, mainCarOj.transform.rotation);
             poliCarON = 1; }
 
         if(gameMode == 2) { timer += Time.deltaTime;
