@@ -39,23 +39,20 @@ public GUIStyle labelStyle1;
             // For 0–3 s the car spins at -100° per second and rises 2.3 units per second, about
             // 6.9 units in total.
             if(timer < 3) {
-                transform.Rotate((float)(0), (float)(-100 * Time.deltaTime), (float)(0));
-                float PosUp = transform.position.y + 2.3f * Time.deltaTime;   //y軸上に移動
+                transform.Rotate(0, -100 * Time.deltaTime, 0);
                 Vector3 Pos = transform.position;
-                Pos.y = PosUp;
+                Pos.y += 2.3f * Time.deltaTime;   //y軸上に移動
                 transform.position = Pos;
             }
 
             // After 3 s the car drops 5 units per second until it is at 0.1 or below.
             if(timer >= 3 && transform.position.y > 0.1f) {
-                int Parts = 0;     //中を見てもらう用に回転
-                Quaternion PartsUp = transform.rotation;
-                PartsUp.y = Parts;
-                transform.rotation = PartsUp;
-                float PartsUd = transform.position.y - 5 * Time.deltaTime;     //高さ調整
-                Vector3 Parts2 = transform.position;
-                Parts2.y = PartsUd;
-                transform.position = Parts2;}
+                Quaternion Rot = transform.rotation;
+                Rot.y = 0;     //中を見てもらう用に回転
+                transform.rotation = Rot;
+                Vector3 Pos = transform.position;
+                Pos.y -= 5 * Time.deltaTime;     //高さ調整
+                transform.position = Pos;}
 
             if(5 > timer && timer > 3) {  timer2 += Time.deltaTime;  //CarLv文字表示用
                                                   // timer2 reaches 2 at 5 s, giving a font of 77 × q.
