@@ -69,14 +69,14 @@ public GUIStyle labelStyle7;
         // Max speed is 80 + 2 per level, so Lv.10 gives 100 km/h.
         GUI.Label(new Rect(sw * 3 / 100, sh * 4.5f / 10, 0, 0), "⇒ Max Speed : " + (80 + (CarLv + 1) * 2) + "km/h", labelStyle3);
         GUI.Label(new Rect(sw * 3 / 100, sh * 5.5f / 10, 0, 0), "⇒ Steering Power : " + (CarLv + 1), labelStyle3);
-            GUI.Label(new Rect(sw * 3 / 100, sh * 6.5f / 10, 0, 0), "Need Coins ＄ " + costHI[(CarLv + 1)], labelStyle7); }
+            GUI.Label(new Rect(sw * 3 / 100, sh * 6.5f / 10, 0, 0), "Need Coins ＄ " + costHI[CarLv + 1], labelStyle7); }
 
         if(CarLv ==10) { GUI.Label(new Rect(sw * 3 / 100, sh * 3.5f / 10, 0, 0), "Lv." + CarLv, labelStyle3);
         GUI.Label(new Rect(sw * 3 / 100, sh * 5.5f / 10, 0, 0), "Max Speed : " + (80 + CarLv * 2) + "km/h", labelStyle3);
         GUI.Label(new Rect(sw * 3 / 100, sh * 6.5f / 10, 0, 0), "Steering Power : " + CarLv, labelStyle3);  }
 
         if(CarLv < 10) {
-            int Money = (int)costHI[(CarLv + 1)];
+            int Money = (int)costHI[CarLv + 1];
             if(GUI.Button(new Rect(sw * 2 / 10, sh * 6.5f / 8, sw / 5, sh / 8), "BUY", labelStyle1)) {
                 // buyON == 0 blocks another purchase while the animation from the last one plays.
                 if(Money <= TotalPts && buyON == 0) {       //お金足りるとき

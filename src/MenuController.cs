@@ -75,37 +75,37 @@ public class MenuController : MonoBehaviour
 	{
 		// Zero-size rects only anchor a point; each style's alignment decides which way the text
 		// runs from it.
-		GUI.Label(new Rect((float)(sw * 3 / 100), (float)sh * 1.1f / 10, 0f, 0f), "City Drift Racing 3D", labelStyle3);
-		GUI.Label(new Rect((float)(sw * 2 / 100), (float)(sh * 33 / 100), 0f, 0f), "Best Score Record", labelStyle2);
-		GUI.Label(new Rect((float)(sw * 2 / 100), (float)(sh * 40 / 100), 0f, 0f), " 1 : " + Best1, labelStyle2);
-		GUI.Label(new Rect((float)(sw * 2 / 100), (float)(sh * 47 / 100), 0f, 0f), "2 : " + Best2, labelStyle2);
-		GUI.Label(new Rect((float)(sw * 2 / 100), (float)(sh * 54 / 100), 0f, 0f), "3 : " + Best3, labelStyle2);
-		GUI.Label(new Rect((float)(sw * 2 / 100), (float)(sh * 61 / 100), 0f, 0f), "4 : " + Best4, labelStyle2);
-		GUI.Label(new Rect((float)(sw * 2 / 100), (float)(sh * 68 / 100), 0f, 0f), "5 : " + Best5, labelStyle2);
-		GUI.Label(new Rect((float)(sw * 98 / 100), (float)(sh * 40 / 100), 0f, 0f), "Best Distance Record: " + BestDistance, labelStyle4);
-		GUI.Label(new Rect((float)(sw * 98 / 100), (float)(sh * 47 / 100), 0f, 0f), "Best Drift Record: " + BestDrift, labelStyle4);
-		GUI.Label(new Rect((float)(sw * 98 / 100), (float)(sh * 54 / 100), 0f, 0f), "Total Coin ＄ " + TotalPts, labelStyle4);
-		GUI.Label(new Rect((float)(sw * 98 / 100), (float)(sh * 61 / 100), 0f, 0f), "Your Car Lv. " + CarLv, labelStyle4);
-		GUI.Label(new Rect((float)(sw * 1 / 2), sh, 0f, 0f), "@DorraVan", labelStyle5);
+		GUI.Label(new Rect(sw * 3 / 100, sh * 1.1f / 10, 0f, 0f), "City Drift Racing 3D", labelStyle3);
+		GUI.Label(new Rect(sw * 2 / 100, sh * 33 / 100, 0f, 0f), "Best Score Record", labelStyle2);
+		GUI.Label(new Rect(sw * 2 / 100, sh * 40 / 100, 0f, 0f), " 1 : " + Best1, labelStyle2);
+		GUI.Label(new Rect(sw * 2 / 100, sh * 47 / 100, 0f, 0f), "2 : " + Best2, labelStyle2);
+		GUI.Label(new Rect(sw * 2 / 100, sh * 54 / 100, 0f, 0f), "3 : " + Best3, labelStyle2);
+		GUI.Label(new Rect(sw * 2 / 100, sh * 61 / 100, 0f, 0f), "4 : " + Best4, labelStyle2);
+		GUI.Label(new Rect(sw * 2 / 100, sh * 68 / 100, 0f, 0f), "5 : " + Best5, labelStyle2);
+		GUI.Label(new Rect(sw * 98 / 100, sh * 40 / 100, 0f, 0f), "Best Distance Record: " + BestDistance, labelStyle4);
+		GUI.Label(new Rect(sw * 98 / 100, sh * 47 / 100, 0f, 0f), "Best Drift Record: " + BestDrift, labelStyle4);
+		GUI.Label(new Rect(sw * 98 / 100, sh * 54 / 100, 0f, 0f), "Total Coin ＄ " + TotalPts, labelStyle4);
+		GUI.Label(new Rect(sw * 98 / 100, sh * 61 / 100, 0f, 0f), "Your Car Lv. " + CarLv, labelStyle4);
+		GUI.Label(new Rect(sw * 1 / 2, sh, 0f, 0f), "@DorraVan", labelStyle5);
 		// The tap sound starts first and the scene change waits in the coroutine. GameObject.Find
 		// returns null without an object named "SEpush", and SendMessage on it then throws.
-		if (GUI.Button(new Rect((float)(sw * 2 / 10), (float)sh * 6.5f / 8f, sw / 5, sh / 8), "START", labelStyle1))
+		if (GUI.Button(new Rect(sw * 2 / 10, sh * 6.5f / 8f, sw / 5, sh / 8), "START", labelStyle1))
 		{
 			GameObject.Find("SEpush").SendMessage("SeON");
 			StartCoroutine(GoMain());
 		}
-		if (GUI.Button(new Rect((float)(sw * 4 / 10), (float)sh * 6.5f / 8f, sw / 5, sh / 8), "GARAGE", labelStyle1))
+		if (GUI.Button(new Rect(sw * 4 / 10, sh * 6.5f / 8f, sw / 5, sh / 8), "GARAGE", labelStyle1))
 		{
 			GameObject.Find("SEpush").SendMessage("SeON");
 			StartCoroutine(GoGarage());
 		}
-		if (GUI.Button(new Rect((float)(sw * 6 / 10), (float)sh * 6.5f / 8f, sw / 5, sh / 8), "EXIT", labelStyle1))
+		if (GUI.Button(new Rect(sw * 6 / 10, sh * 6.5f / 8f, sw / 5, sh / 8), "EXIT", labelStyle1))
 		{
 			GameObject.Find("SEpush").SendMessage("SeON");
 			StartCoroutine(GoExit());
 		}
-		GUI.Label(new Rect((float)(sw * 0 / 10 + 1), sh * 7 / 8 - 3, 0f, 0f), "Free New Ver.", labelStyle7);
-		if (GUI.Button(new Rect((float)(sw * 0 / 10 + 3), sh * 7 / 8 - 3, sh / 8, sh / 8), string.Empty, labelStyle6))
+		GUI.Label(new Rect(sw * 0 / 10 + 1, sh * 7 / 8 - 3, 0f, 0f), "Free New Ver.", labelStyle7);
+		if (GUI.Button(new Rect(sw * 0 / 10 + 3, sh * 7 / 8 - 3, sh / 8, sh / 8), string.Empty, labelStyle6))
 		{
 			GameObject.Find("SEpush").SendMessage("SeON");
 			Application.OpenURL("https://play.google.com/store/apps/details?id=com.dorravan.BuggyDrift");
