@@ -19,28 +19,28 @@ public class SEsiren : MonoBehaviour
 	public virtual void Update()
 	{
 		// Volume rises as Kyori falls: above 100 is silent, 10 or below is full, and 50 gives 0.4.
-		int num = GameController.Kyori;
-		if (num > 100)
+		int kyori = GameController.Kyori;
+		if (kyori > 100)
 		{
 			this.audio.volume = 0f;
 		}
-		else if (70 < num && num <= 100)
+		else if (70 < kyori && kyori <= 100)
 		{
 			this.audio.volume = 0.2f;
 		}
-		else if (40 < num && num <= 70)
+		else if (40 < kyori && kyori <= 70)
 		{
 			this.audio.volume = 0.4f;
 		}
-		else if (20 < num && num <= 40)
+		else if (20 < kyori && kyori <= 40)
 		{
 			this.audio.volume = 0.6f;
 		}
-		else if (10 < num && num <= 20)
+		else if (10 < kyori && kyori <= 20)
 		{
 			this.audio.volume = 0.8f;
 		}
-		else if (num <= 10)
+		else if (kyori <= 10)
 		{
 			this.audio.volume = 1f;
 		}

@@ -56,22 +56,22 @@ public class bodyKatamuki : MonoBehaviour {
 
 		if (GameController.gameMode==0){
 			if(Rp==1){
-				float roX = 0.020f;
-				var aRotaXj = transform.localRotation;
+				float roZ = 0.020f;
+				var rota = transform.localRotation;
 				// Only the z component of the quaternion is written, not w, so the tilt is a small
 				// approximate lean rather than an exact angle.
-				aRotaXj.z = roX;
-				transform.localRotation = aRotaXj;
+				rota.z = roZ;
+				transform.localRotation = rota;
 			}else if(Lp==1){
-				float roX = -0.020f;
-				var aRotaXj = transform.localRotation;
-				aRotaXj.z = roX;
-				transform.localRotation = aRotaXj;
+				float roZ = -0.020f;
+				var rota = transform.localRotation;
+				rota.z = roZ;
+				transform.localRotation = rota;
 			}else{
-				int roX = 0;
-				var aRotaXj = transform.localRotation;
-				aRotaXj.z = roX;
-				transform.localRotation = aRotaXj;
+				int roZ = 0;
+				var rota = transform.localRotation;
+				rota.z = roZ;
+				transform.localRotation = rota;
 			}
 
 			

@@ -57,20 +57,20 @@ public class frontTire : MonoBehaviour {
 		if (GameController.gameMode==0){
 			if(Rp==1){
 				float roY = 0.20f;
-				var aRotaXj = transform.localRotation;
+				var rota = transform.localRotation;
 				// Writing y = ±0.20 into the quaternion gives a steer of roughly 23 degrees.
-				aRotaXj.y = roY;
-				transform.localRotation = aRotaXj;
+				rota.y = roY;
+				transform.localRotation = rota;
 			}else if(Lp==1){
 				float roY = -0.20f;
-				var aRotaXj = transform.localRotation;
-				aRotaXj.y = roY;
-				transform.localRotation = aRotaXj;
+				var rota = transform.localRotation;
+				rota.y = roY;
+				transform.localRotation = rota;
 			}else{
 				int roY = 0;
-				var aRotaXj = transform.localRotation;
-				aRotaXj.y = roY;
-				transform.localRotation = aRotaXj;
+				var rota = transform.localRotation;
+				rota.y = roY;
+				transform.localRotation = rota;
 			}
 		}
 	}
